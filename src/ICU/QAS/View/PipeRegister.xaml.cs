@@ -1,0 +1,15 @@
+namespace ICU.QAS.View
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+
+    public partial class PipeRegister : UserControl
+    {
+        public PipeRegister()
+        {
+            // Loads the view's markup; named elements exist only after this call.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace ICU.QAS.View
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+
+    public partial class SurgeryEventView : UserControl
+    {
+        public SurgeryEventView()
+        {
+            // Loads the markup; named elements are usable only after this call.
+            InitializeComponent();
+        }
+    }
+}

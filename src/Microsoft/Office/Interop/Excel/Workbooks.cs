@@ -1,0 +1,26 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Microsoft.Office.Interop.Excel
+{
+    /// <summary>   Workbooks. </summary>
+    [Guid("000208DB-0000-0000-C000-000000000046")]
+    [DefaultMember("_Default")]
+    [TypeIdentifier]
+    [ComImport]
+    public interface Workbooks : IEnumerable
+    {
+        /// <summary>
+        /// Omit Template to get a blank workbook. LCIDConversion(1) inserts the locale ID right
+        /// after Template.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(181)]
+        [LCIDConversion(1)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        Workbook Add([In][Optional][MarshalAs(UnmanagedType.Struct)] object Template);
+    }
+}
