@@ -401,11 +401,11 @@ namespace ICU.QAS.ViewModel
             // The default range is the last month up to now, in local time.
             BeginTime = DateTime.Now.AddMonths(-1);
             EndTime = DateTime.Now;
-            // Registers for token "2015161710" with key "Oracle". err is always empty, so nothing
-            // is shown.
+            // Registers for token "2015161710" with key "Oracle" and shows each error message
+            // received.
             Messenger.Default.Register<string>("2015161710", "Oracle", itme =>
             {
-                string err = string.Empty;
+                string err = itme;
                 if (!string.IsNullOrEmpty(err))
                 {
                     MessageBox.Show(err, "异常", MessageBoxButton.OK, MessageBoxImage.Hand);

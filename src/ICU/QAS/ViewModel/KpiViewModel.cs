@@ -339,11 +339,11 @@ namespace ICU.QAS.ViewModel
             // The default range is the last month up to now, in local client time.
             BeginTime = DateTime.Now.AddMonths(-1);
             EndTime = DateTime.Now;
-            // Listens for string messages with token "2015161710" and the extra key "Oracle". err
-            // is always empty here, so the message box never opens.
+            // Listens for string messages with token "2015161710" and the extra key "Oracle", on
+            // which the repositories send their errors, and shows each message received.
             Messenger.Default.Register<string>("2015161710", "Oracle", itme =>
             {
-                string err = string.Empty;
+                string err = itme;
                 if (!string.IsNullOrEmpty(err))
                 {
                     MessageBox.Show(err, "异常", MessageBoxButton.OK, MessageBoxImage.Hand);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
+using System.Windows;
 using ICU.Models;
 using ICU.Models.QAS;
 using ICU.QAS.Common;
@@ -202,8 +203,10 @@ namespace ICU.QAS.ViewModel
                 case ICommandType.Query:
                     string msg = string.Empty;
                     long ltc = 0;
-                    // msg is received but never shown, and paging is not used here.
+                    // An error comes back in msg and is shown; paging is not used here.
                     List<WorkLengthModel> list = QASRepository.GetWorkLengthListData(P_Name, Bed_Code, out msg);
+                    if (!string.IsNullOrEmpty(msg))
+                        MessageBox.Show(msg, "异常", MessageBoxButton.OK, MessageBoxImage.Hand);
 
                     // A null result keeps the previous rows.
                     if (list != null)

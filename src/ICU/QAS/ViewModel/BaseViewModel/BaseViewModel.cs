@@ -12,33 +12,6 @@ namespace ICU.QAS.ViewModel.BaseViewModel
 {
 
     /// <summary>
-    /// 所有支持的命令类型
-    /// </summary>
-    public enum ICommandType : byte
-    {
-        /// <summary>
-        /// 刷新
-        /// </summary>
-        Refresh,
-
-        /// <summary>
-        /// 查询
-        /// </summary>
-        Query,
-
-        /// <summary>
-        /// 导出Excel
-        /// </summary>
-        //支持当前页面
-        ExportExcel,
-
-        /// <summary>
-        /// 在线帮助
-        /// </summary>
-        Help,
-    }
-
-    /// <summary>
     /// 存储view和viewmodel的关系
     /// </summary>
     [ContentProperty("DataTemplate")]

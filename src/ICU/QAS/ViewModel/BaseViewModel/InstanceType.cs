@@ -5,6 +5,6 @@ namespace ICU.QAS.ViewModel.BaseViewModel
         /// <summary>
         /// This is the sole member, so it is also the default (0) value.
         /// </summary>
-        GridView,
+        DataGrid,
     }
 }
