@@ -1,6 +1,8 @@
 -- ICU.Models 的数据库结构 (PostgreSQL)
 
--- 字典: 一个字典类型下的编码和名称, 例如 dic_nursingbedinfo (床位)
+-- 字典: 一个字典类型下的编码和名称. The types the plug-in reads: dic_nursingbedinfo (床位), and
+-- for the item picker dic_doctor (医生), dic_nurse (护士), dic_diagnosis (诊断), dic_department (科室),
+-- dic_ward (病区), dic_feemissing (费用缺项), dic_surgery (手术名称)
 CREATE TABLE s_diction (
     dic_type  varchar(50)  NOT NULL,
     code      varchar(50)  NOT NULL,

@@ -449,6 +449,9 @@ namespace ICU.QAS.ViewModel
                     // Exports the first registered grid, or passes null if none is registered.
                     ExportHelper.Export(DataGrids.Values.FirstOrDefault());
                     break;
+                case ICommandType.Print:
+                    Print(DataGrids.Values.FirstOrDefault());
+                    break;
                 default:
                     break;
             }

@@ -391,6 +391,9 @@ namespace ICU.QAS.ViewModel
                     // Export.
                     ExportHelper.Export(DataGrids.Values.FirstOrDefault());
                     break;
+                case ICommandType.Print:
+                    Print(DataGrids.Values.FirstOrDefault());
+                    break;
                 default:
                     break;
             }

@@ -221,6 +221,10 @@ namespace ICU.QAS.ViewModel
                     if(DataGrids.ContainsKey(SelectedType.ToString() ?? ""))
                         ExportHelper.Export(DataGrids[SelectedType.ToString() ?? ""]);
                     break;
+                case ICommandType.Print:
+                    if (DataGrids.ContainsKey(SelectedType.ToString()))
+                        Print(DataGrids[SelectedType.ToString()]);
+                    break;
                 default:
                     break;
             }

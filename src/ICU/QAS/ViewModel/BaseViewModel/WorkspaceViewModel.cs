@@ -352,6 +352,18 @@ namespace ICU.QAS.ViewModel.BaseViewModel
         }
 
         /// <summary>
+        /// 打印: shows the element as a fixed document in the print dialog. Null prints nothing.
+        /// </summary>
+        protected void Print(FrameworkElement element)
+        {
+            if (element == null || this.PrintDialog == null)
+                return;
+            this.PrintVM.Document = GetDocument(element);
+            this.PrintDialog.Content = new View.PrintView();
+            this.PrintDialog.ShowDialog(this.PrintVM, vm => vm.Document = null);
+        }
+
+        /// <summary>
         ///  转换成固定文档格式
         /// </summary>
         /// <param name="visual"></param>
