@@ -5,20 +5,15 @@ using System.Windows.Interactivity;
 namespace ICU.QAS.Common
 {
     /// <summary>
-    /// 事件命令参数: the event's sender and arguments, and the parameter given in the view
+    /// 事件命令参数: the parameter given in the view, for a command that an event of TSender with
+    /// TArgs runs
     /// </summary>
     public class EventCommandParameter<TSender, TArgs>
     {
-        public EventCommandParameter(TSender sender, TArgs args, object parameter)
+        public EventCommandParameter(object parameter)
         {
-            Sender = sender;
-            Args = args;
             Parameter = parameter;
         }
-
-        public TSender Sender { get; private set; }
-
-        public TArgs Args { get; private set; }
 
         public object Parameter { get; private set; }
     }
@@ -51,7 +46,7 @@ namespace ICU.QAS.Common
         protected override void Invoke(object parameter)
         {
             if (Command != null)
-                Command.Execute(new EventCommandParameter<object, RoutedEventArgs>(AssociatedObject, parameter as RoutedEventArgs, CommandParameter), AssociatedObject);
+                Command.Execute(new EventCommandParameter<object, RoutedEventArgs>(CommandParameter), AssociatedObject);
         }
     }
 }
