@@ -12,7 +12,6 @@ using GalaSoft.MvvmLight;
 using ICU.QAS.Common;
 using ICU.QAS.View.Dialog;
 using LK.MVVM.Commands;
-using ICU.QAS.Common;
 using ICU.Models;
 using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition;
@@ -276,12 +275,8 @@ namespace ICU.QAS.ViewModel.BaseViewModel
                 switch (nType)
                 {
                     case InstanceType.DataGrid:
-                        // The first element registered for a Tag wins. Later ones with the same
-                        // Tag are ignored.
-                        if (!this.m_DataGrids.ContainsKey(element.Tag?.ToString() ?? ""))
-                        {
-                            this.m_DataGrids[element.Tag?.ToString() ?? ""] = element;
-                        }
+                        // The element registered last for a Tag replaces the one before it.
+                        this.m_DataGrids[element.Tag?.ToString() ?? ""] = element;
                         break;
                     default:
                         break;
