@@ -9,6 +9,7 @@ namespace Microsoft.Office.Interop.Excel
     [Guid("000208D7-0000-0000-C000-000000000046")]
     [TypeIdentifier]
     [ComImport]
+    [InterfaceType(2)]
     public interface Sheets : IEnumerable
     {
         /// <summary>

@@ -11,11 +11,12 @@ namespace Microsoft.Office.Interop.Excel
     [DefaultMember("_Default")]
     [TypeIdentifier]
     [ComImport]
+    [InterfaceType(2)]
     public interface Workbooks : IEnumerable
     {
         /// <summary>
-        /// Omit Template to get a blank workbook. LCIDConversion(1) inserts the locale ID right
-        /// after Template.
+        /// Omit Template to get a blank workbook. The call goes through IDispatch by DispId, so the
+        /// locale ID travels with the call, not after Template.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(181)]

@@ -8,6 +8,7 @@ namespace Microsoft.Office.Interop.Excel
     [Guid("000208DA-0000-0000-C000-000000000046")]
     [TypeIdentifier]
     [ComImport]
+    [InterfaceType(2)]
     public interface _Workbook
     {
         /// <summary>
@@ -32,9 +33,8 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Every argument is optional, and AccessMode defaults to xlNoChange. LCIDConversion(12)
-        /// places the locale ID after all twelve declared parameters, so their order must not
-        /// change.
+        /// Every argument is optional, and AccessMode defaults to xlNoChange. The twelve arguments
+        /// go to IDispatch by position, so their order must not change.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1925)]

@@ -8,6 +8,7 @@ namespace Microsoft.Office.Interop.Excel
     [Guid("000208D8-0000-0000-C000-000000000046")]
     [TypeIdentifier]
     [ComImport]
+    [InterfaceType(2)]
     public interface _Worksheet
     {
         /// <summary>
