@@ -8,7 +8,7 @@ namespace ICU.QAS.Common
     /// Holds the ward's bed list for selection. The list is loaded once, when the object is
     /// constructed.
     /// </summary>
-    public class LoadBed
+    public class LoadBed : INotifyPropertyChanged
     {
         SDictionRepository sd = new SDictionRepository();
         public List<SDiction> bedList;
