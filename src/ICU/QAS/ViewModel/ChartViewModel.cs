@@ -134,14 +134,16 @@ namespace ICU.QAS.ViewModel
             }
 
             // A null list leaves the existing series untouched. Clearing before re-adding keeps
-            // exactly one series per model, in the same order.
+            // exactly one series per model, in the same order, or none while the type is not 1 to 7.
             if (SeriesModels != null)
             {
                 m_Chart.Series.Clear();
                 for (int i = 0; i < SeriesModels.Count; i++)
                 {
                     // For example, with 3 models the series bind to SeriesModels[0], [1] and [2].
-                    m_Chart.Series.Add(GetSeries(i   , m_SelectedType));
+                    DataPointSeries series = GetSeries(i   , m_SelectedType);
+                    if (series != null)
+                        m_Chart.Series.Add(series);
                 }
             }
         }
