@@ -22,9 +22,10 @@ namespace ICU.QAS.View.Dialog
             {
                 onDialogClosedHandler = (s, a) =>
                 {
-                    // Each handler unsubscribes itself first, so a reused dialog or view model
-                    // never fires an earlier callback again.
+                    // However the dialog was closed, both handlers are unsubscribed first, so a
+                    // reused dialog or view model never fires an earlier callback again.
                     this.Closed -= onDialogClosedHandler;
+                    dataContext.OnClosed -= onViewClosedHandler;
                     onClosed(dataContext);
                 };
                 onViewClosedHandler = (s, a) =>
