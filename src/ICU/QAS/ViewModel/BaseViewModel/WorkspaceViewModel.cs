@@ -91,22 +91,22 @@ namespace ICU.QAS.ViewModel.BaseViewModel
         /// <summary>
         /// 获取实例命令
         /// </summary>
-        private ICommand m_GetInstanceCommand = null;
+        private static ICommand m_GetInstanceCommand = null;
         public ICommand GetInstanceCommand
         {
             get
             {
-                if (this.m_GetInstanceCommand == null)
+                if (m_GetInstanceCommand == null)
                 {
-                    // Each instance makes its own RoutedCommand. The class binding covers every
-                    // FrameworkElement in the process, lasts for its lifetime and holds this
-                    // instance through the handler.
-                    this.m_GetInstanceCommand = new RoutedCommand("GetInstanceCommand", typeof(FrameworkElement));
+                    // One RoutedCommand for all workspaces. Its class binding covers every
+                    // FrameworkElement in the process and lasts for its lifetime, so it holds no
+                    // workspace: it hands the call to the element's DataContext.
+                    m_GetInstanceCommand = new RoutedCommand("GetInstanceCommand", typeof(FrameworkElement));
                     CommandManager.RegisterClassCommandBinding(typeof(FrameworkElement),
-                                                               new CommandBinding(this.m_GetInstanceCommand,
-                                                                                  OnGetInstanceCommandExecute));
+                                                               new CommandBinding(m_GetInstanceCommand,
+                                                                                  (s, e) => ((s as FrameworkElement)?.DataContext as WorkspaceViewModel)?.OnGetInstanceCommandExecute(s, e)));
                 }
-                return this.m_GetInstanceCommand;
+                return m_GetInstanceCommand;
             }
         }
 
@@ -141,21 +141,21 @@ namespace ICU.QAS.ViewModel.BaseViewModel
         /// <summary>
         /// 绑定路由命令
         /// </summary>
-        private ICommand m_RoutedCommand = null;
+        private static ICommand m_RoutedCommand = null;
         public ICommand RoutedCommand
         {
             get
             {
-                if (this.m_RoutedCommand == null)
+                if (m_RoutedCommand == null)
                 {
-                    // Same pattern as GetInstanceCommand: a new command and a process-wide class
-                    // binding per instance, on first read.
-                    this.m_RoutedCommand = new RoutedCommand("RoutedCommand", typeof(FrameworkElement));
+                    // Same pattern as GetInstanceCommand: one command and one process-wide class
+                    // binding, on first read, handed to the element's DataContext.
+                    m_RoutedCommand = new RoutedCommand("RoutedCommand", typeof(FrameworkElement));
                     CommandManager.RegisterClassCommandBinding(typeof(FrameworkElement),
-                                                               new CommandBinding(this.m_RoutedCommand,
-                                                                                  OnRoutedCommandExecute));
+                                                               new CommandBinding(m_RoutedCommand,
+                                                                                  (s, e) => ((s as FrameworkElement)?.DataContext as WorkspaceViewModel)?.OnRoutedCommandExecute(s, e)));
                 }
-                return this.m_RoutedCommand;
+                return m_RoutedCommand;
             }
         }
 
