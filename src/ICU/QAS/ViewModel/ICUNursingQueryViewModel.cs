@@ -401,9 +401,9 @@ namespace ICU.QAS.ViewModel
             // The default range is the last month up to now, in local time.
             BeginTime = DateTime.Now.AddMonths(-1);
             EndTime = DateTime.Now;
-            // Registers for token "2015161710" with key "Oracle" and shows each error message
-            // received.
-            Messenger.Default.Register<string>("2015161710", "Oracle", itme =>
+            // Registers for the token "Oracle" and shows each error message received until the tab
+            // is disposed.
+            Messenger.Default.Register<string>(this, "Oracle", itme =>
             {
                 string err = itme;
                 if (!string.IsNullOrEmpty(err))

@@ -339,9 +339,9 @@ namespace ICU.QAS.ViewModel
             // The default range is the last month up to now, in local client time.
             BeginTime = DateTime.Now.AddMonths(-1);
             EndTime = DateTime.Now;
-            // Listens for string messages with token "2015161710" and the extra key "Oracle", on
-            // which the repositories send their errors, and shows each message received.
-            Messenger.Default.Register<string>("2015161710", "Oracle", itme =>
+            // Listens for string messages with the token "Oracle", on which the repositories send
+            // their errors, and shows each message received until the tab is disposed.
+            Messenger.Default.Register<string>(this, "Oracle", itme =>
             {
                 string err = itme;
                 if (!string.IsNullOrEmpty(err))

@@ -9,6 +9,7 @@ using System.Windows.Media;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
 using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Messaging;
 using ICU.QAS.Common;
 using ICU.QAS.View.Dialog;
 using LK.MVVM.Commands;
@@ -344,6 +345,14 @@ namespace ICU.QAS.ViewModel.BaseViewModel
         {
             if (OnClosing != null)
                 OnClosing(this);
+        }
+
+        /// <summary>
+        /// 关闭时注销消息: a closed tab no longer receives the messages it registered for
+        /// </summary>
+        protected override void OnDispose()
+        {
+            Messenger.Default.Unregister(this);
         }
 
         /// <summary>
