@@ -430,19 +430,22 @@ namespace ICU.QAS.ViewModel
                         // these are adjacent string parameters that the compiler cannot tell
                         // apart. Flags are sent as 1 or 0.
                         List<ICUNursingQueryModel> list = QASRepository.GetICUNursingMoreQueryListData(default(DateTime), ReportRepository.GetServerTime(), ZhuyuanID, Careid, PName, IsOutICU ? 1 : 0, KeShi, BingQu, BedCode, XingBie, NianLing1, NianLing2, YS, HS, XX, Ssmc, Zd, IsExpanded ? 1 : 0, CurrentPage, PageSize, out ltc);
-                        // A null list keeps the old rows, but TotalCount is still replaced.
+                        // A null list keeps the old rows, and their TotalCount with them.
                         if (list != null)
+                        {
                             ListData = list;
-                        TotalCount = ltc;
+                            TotalCount = ltc;
+                        }
 
                     }
                     else
                     {
                         List<ICUNursingQueryModel> list = QASRepository.GetICUNursingMoreQueryListData(BeginTime, EndTime, ZhuyuanID, Careid, PName, IsOutICU ? 1 : 0, KeShi, BingQu, BedCode, XingBie, NianLing1, NianLing2, YS, HS, XX, Ssmc, Zd, IsExpanded ? 1 : 0, CurrentPage, PageSize, out ltc);
                         if (list != null)
+                        {
                             ListData = list;
-
-                        TotalCount = ltc;
+                            TotalCount = ltc;
+                        }
                     }                  
                     break;
                 case ICommandType.ExportExcel:

@@ -370,20 +370,22 @@ namespace ICU.QAS.ViewModel
                         // The bool flags are sent as 1 or 0. ltc receives the total row count
                         // across all pages, used for paging.
                         List<KpiModel> list = QASRepository.GetKpiQueryListData(default(DateTime), ReportRepository.GetServerTime(), ZhuyuanID, PName,IsOutICU ? 1 : 0, BedCode, XingBie, NianLing1, NianLing2, YS, HS, Zd, IsExpanded ? 1 : 0, CurrentPage, PageSize, out ltc);
-                        // A null result keeps the previous page on screen, but TotalCount is still
-                        // overwritten by ltc.
+                        // A null result keeps the previous page on screen, and its TotalCount with it.
                         if (list != null)
+                        {
                             ListData = list;
-                        TotalCount = ltc;
+                            TotalCount = ltc;
+                        }
                         
                     }
                     else
                     {
                         List<KpiModel> list = QASRepository.GetKpiQueryListData(BeginTime, EndTime, ZhuyuanID, PName, IsOutICU ? 1 : 0, BedCode, XingBie, NianLing1, NianLing2, YS, HS, Zd, IsExpanded ? 1 : 0, CurrentPage, PageSize, out ltc);
                         if (list != null)
+                        {
                             ListData = list;
-
-                        TotalCount = ltc;
+                            TotalCount = ltc;
+                        }
                     }       
                     break;
                 case ICommandType.ExportExcel:
