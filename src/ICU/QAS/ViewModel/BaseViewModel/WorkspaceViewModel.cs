@@ -364,8 +364,19 @@ namespace ICU.QAS.ViewModel.BaseViewModel
                 return;
             this.PrintVM.Document = GetDocument(element);
             this.PrintDialog.Content = new View.PrintView();
-            this.PrintDialog.ShowDialog(this.PrintVM, vm => vm.Document = null);
+            this.PrintDialog.ShowDialog(this.PrintVM, vm =>
+            {
+                vm.Document = null;
+                // Once the viewer has closed, nothing reads the document's package any more.
+                PackageStore.GetPackage(m_DocumentUri)?.Close();
+                PackageStore.RemovePackage(m_DocumentUri);
+            });
         }
+
+        /// <summary>
+        /// The pack URI under which GetDocument registered its last package
+        /// </summary>
+        private Uri m_DocumentUri;
 
         /// <summary>
         ///  转换成固定文档格式
@@ -385,6 +396,7 @@ namespace ICU.QAS.ViewModel.BaseViewModel
             PackageStore.RemovePackage(uri);
             // Registering the package lets XpsDocument resolve its parts through this pack URI.
             PackageStore.AddPackage(uri, package);
+            m_DocumentUri = uri;
             XpsDocument xpsDocument = new XpsDocument(package, CompressionOption.Fast, uri.AbsoluteUri);
             XpsDocumentWriter xpsDocumentWriter = XpsDocument.CreateXpsDocumentWriter(xpsDocument);
 
