@@ -10,7 +10,7 @@ namespace ICU.QAS
     public class QASPart : MenuPart
     {
         public QASPart()
-            : base("TOOL_QAS")
+            : base(QASWorkbenchName.QASPart)
         {
             Icon = "Resources/Images/FindAndCount.png";
             IsParentMenu = true;
