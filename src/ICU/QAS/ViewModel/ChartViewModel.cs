@@ -141,7 +141,7 @@ namespace ICU.QAS.ViewModel
                 for (int i = 0; i < SeriesModels.Count; i++)
                 {
                     // For example, with 3 models the series bind to SeriesModels[0], [1] and [2].
-                    DataPointSeries series = GetSeries(i   , m_SelectedType);
+                    DataPointSeries series = GetSeries(i, m_SelectedType);
                     if (series != null)
                         m_Chart.Series.Add(series);
                 }

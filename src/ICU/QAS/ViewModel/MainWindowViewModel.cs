@@ -97,7 +97,7 @@ namespace ICU.QAS.ViewModel
                 Assembly assem = typeof(MainWindowViewModel).Assembly;
                 // The "id" attribute must parse as a byte. An id that is not defined here yields a
                 // number string, no type is found, and the method returns.
-                string typename = ((QueryType)(Convert.ToByte(item.Attributes["id"].Value))).ToString();
+                string typename = ((QueryType)Convert.ToByte(item.Attributes["id"].Value)).ToString();
                 Type type = assem.GetType("ICU.QAS.ViewModel." + typename + "ViewModel");//获取视图名 
                 if (type == null) return;
                 // One tab per view model type: choosing the same menu item again focuses the

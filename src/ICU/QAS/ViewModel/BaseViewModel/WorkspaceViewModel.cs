@@ -82,7 +82,7 @@ namespace ICU.QAS.ViewModel.BaseViewModel
                     this.m_DialgWndContainer = new WindowContainer()
                     {
                         Name = m_sWndContainerName,
-                        ModalBackgroundBrush = new SolidColorBrush(Color.FromArgb((Byte)128, 0x00, 0x00, 0x00))
+                        ModalBackgroundBrush = new SolidColorBrush(Color.FromArgb(128, 0x00, 0x00, 0x00))
                     };
                 }
                 return this.m_DialgWndContainer;
@@ -167,7 +167,7 @@ namespace ICU.QAS.ViewModel.BaseViewModel
                 if (this.m_ClosingCommand == null)
                     this.m_ClosingCommand = new DelegateCommand<object>(
                         param => this.OnClosingCommandExecute(param)
-                    ); ;
+                    );
                 return this.m_ClosingCommand;
             }
         }
@@ -272,7 +272,7 @@ namespace ICU.QAS.ViewModel.BaseViewModel
             {
                 // Precondition: the parameter is an EventCommandParameter<Object, RoutedEventArgs>
                 // whose Parameter converts to Int16. Anything else throws.
-                InstanceType nType = (InstanceType)Convert.ToInt16((((args.Parameter as EventCommandParameter<Object, RoutedEventArgs>).Parameter)));
+                InstanceType nType = (InstanceType)Convert.ToInt16((args.Parameter as EventCommandParameter<Object, RoutedEventArgs>).Parameter);
                 switch (nType)
                 {
                     case InstanceType.DataGrid:
