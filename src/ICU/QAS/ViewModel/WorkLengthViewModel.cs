@@ -202,7 +202,6 @@ namespace ICU.QAS.ViewModel
             {
                 case ICommandType.Query:
                     string msg = string.Empty;
-                    long ltc = 0;
                     // An error comes back in msg and is shown; paging is not used here.
                     List<WorkLengthModel> list = QASRepository.GetWorkLengthListData(P_Name, Bed_Code, out msg);
                     if (!string.IsNullOrEmpty(msg))
@@ -211,15 +210,13 @@ namespace ICU.QAS.ViewModel
                     // A null result keeps the previous rows.
                     if (list != null)
                         WorkListData = list;
-                    // ltc is never assigned by the query, so TotalCount is always set to 0.
-                    TotalCount = ltc;
+                    TotalCount = 0;
 
                     break;
                 case ICommandType.ExportExcel:
-                    // The grid is looked up by SelectedType as text, for example "0". ToString
-                    // never returns null, so the ?? has no effect.
-                    if(DataGrids.ContainsKey(SelectedType.ToString() ?? ""))
-                        ExportHelper.Export(DataGrids[SelectedType.ToString() ?? ""]);
+                    // The grid is looked up by SelectedType as text, for example "0".
+                    if(DataGrids.ContainsKey(SelectedType.ToString()))
+                        ExportHelper.Export(DataGrids[SelectedType.ToString()]);
                     break;
                 case ICommandType.Print:
                     if (DataGrids.ContainsKey(SelectedType.ToString()))
