@@ -20,7 +20,7 @@ namespace ICU.QAS.View
         private void Item_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             TextBox txt = (TextBox)sender;
-            ((KpiViewModel)DataContext).MyClick((string)txt.Tag, txt);
+            ((KpiViewModel)DataContext).ChooseItems((string)txt.Tag, txt);
         }
     }
 }

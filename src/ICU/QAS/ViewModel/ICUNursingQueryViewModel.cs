@@ -403,12 +403,11 @@ namespace ICU.QAS.ViewModel
             EndTime = DateTime.Now;
             // Registers for the token "Oracle" and shows each error message received until the tab
             // is disposed.
-            Messenger.Default.Register<string>(this, "Oracle", itme =>
+            Messenger.Default.Register<string>(this, "Oracle", msg =>
             {
-                string err = itme;
-                if (!string.IsNullOrEmpty(err))
+                if (!string.IsNullOrEmpty(msg))
                 {
-                    MessageBox.Show(err, "异常", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessageBox.Show(msg, "异常", MessageBoxButton.OK, MessageBoxImage.Hand);
                 }
             });
         }
@@ -463,7 +462,7 @@ namespace ICU.QAS.ViewModel
         ///text添加事件 
         /// </summary>
         /// <param name="obj"></param>
-        public void MyClick(string tablename, object obj)
+        public void ChooseItems(string tablename, object obj)
         {
             // obj must be a TextBox. Otherwise txt is null and the next line throws.
             TextBox txt = obj as TextBox;
@@ -471,13 +470,13 @@ namespace ICU.QAS.ViewModel
             string[] strList;
             // The box text is split on commas to preselect items. An empty box gives {""}.
             strList = str.Split(',');
-            ucAddItemViewModel ma = new ucAddItemViewModel(tablename, strList);
-            ucAddItemView ia = new ucAddItemView() { DataContext = ma };
-            ia.ShowDialog();
+            ucAddItemViewModel itemViewModel = new ucAddItemViewModel(tablename, strList);
+            ucAddItemView itemView = new ucAddItemView() { DataContext = itemViewModel };
+            itemView.ShowDialog();
             // Only a confirmed dialog writes the chosen names back.
-            if (ia.DialogResult == true)
+            if (itemView.DialogResult == true)
             {
-                txt.Text = ma.Name;
+                txt.Text = itemViewModel.Name;
             }
         }
         /// <summary>

@@ -341,12 +341,11 @@ namespace ICU.QAS.ViewModel
             EndTime = DateTime.Now;
             // Listens for string messages with the token "Oracle", on which the repositories send
             // their errors, and shows each message received until the tab is disposed.
-            Messenger.Default.Register<string>(this, "Oracle", itme =>
+            Messenger.Default.Register<string>(this, "Oracle", msg =>
             {
-                string err = itme;
-                if (!string.IsNullOrEmpty(err))
+                if (!string.IsNullOrEmpty(msg))
                 {
-                    MessageBox.Show(err, "异常", MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessageBox.Show(msg, "异常", MessageBoxButton.OK, MessageBoxImage.Hand);
                 }
             });
         }
@@ -404,7 +403,7 @@ namespace ICU.QAS.ViewModel
         ///text添加事件 
         /// </summary>
         /// <param name="obj"></param>
-        public void MyClick(string tablename, object obj)
+        public void ChooseItems(string tablename, object obj)
         {
             // obj is expected to be a TextBox. Any other type gives null here, and reading Text
             // throws.
@@ -414,14 +413,14 @@ namespace ICU.QAS.ViewModel
             // The box holds a comma-separated list. Example: "a,b" gives {"a","b"}, and an empty
             // box gives one empty entry, {""}.
             strList = str.Split(',');
-            ucAddItemViewModel ma = new ucAddItemViewModel(tablename, strList);
-            ucAddItemView ia = new ucAddItemView() { DataContext = ma };
-            ia.ShowDialog();
+            ucAddItemViewModel itemViewModel = new ucAddItemViewModel(tablename, strList);
+            ucAddItemView itemView = new ucAddItemView() { DataContext = itemViewModel };
+            itemView.ShowDialog();
             // The text is replaced only when the dialog is confirmed. Cancel or close leaves it
             // unchanged.
-            if (ia.DialogResult == true)
+            if (itemView.DialogResult == true)
             {
-                txt.Text = ma.Name;
+                txt.Text = itemViewModel.Name;
             }
         }
         /// <summary>
