@@ -47,18 +47,18 @@ namespace ICU.QAS.Common
 
 		static void IsStartChanged(DependencyObject target, DependencyPropertyChangedEventArgs e)
 		{
-			Loading raisingBtn = target as Loading;
-			if (raisingBtn != null && e.NewValue != null)
+			Loading loading = target as Loading;
+			if (loading != null && e.NewValue != null)
 			{
 				var start = System.Convert.ToBoolean(e.NewValue);
 				if (start)
 				{
-					raisingBtn.Visibility = Visibility.Visible;
+					loading.Visibility = Visibility.Visible;
 				}
 				else
 				{
 					// Collapsed rather than Hidden, so the overlay takes no layout space.
-					raisingBtn.Visibility = Visibility.Collapsed;
+					loading.Visibility = Visibility.Collapsed;
 				}
 			}
 		}
